@@ -1,0 +1,48 @@
+namespace WebMenuDemo
+{
+	using Microsoft.VisualBasic;
+	using System;
+	using System.ComponentModel;
+	using System.Web;
+	using System.Web.UI;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using solroRio.WebMenu;
+	
+	/// <summary>
+	///		Summary description for WinVista.
+	/// </summary>
+	public class WinVista : System.Web.UI.Page
+	{
+		protected solroRio.WebMenu.WebMenu WebMenu1;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// Only the top item and item backgrounds are preloaded here, since the Vista theme
+			// uses just these two images.
+			this.WebMenu1.AddPreloadImage("~/images/bgTopItem.gif", 
+										  "~/images/bgItem.gif");
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+}
+
+}
