@@ -412,7 +412,7 @@ namespace solroRio.WebMenu
                         pd = pdc[item.Name];
                         if (pd != null)
                         {
-                            pd.SetValue(value, pd.Converter.ConvertFromString(item.Value));
+                            pd.SetValue(value, pd.Converter.ConvertFromString(null, System.Globalization.CultureInfo.CurrentCulture, item.Value));
                         }
                     }
                 }          

@@ -624,7 +624,7 @@ namespace solroRio.WebMenu
 		/// <summary>
 		/// Add preload images. 
 		/// </summary>
-		public void AddPreloadImage(string[] imageUrlList)
+		public void AddPreloadImage(params string[] imageUrlList)
 		{
 			preloadImages.AddRange(imageUrlList);
 		}

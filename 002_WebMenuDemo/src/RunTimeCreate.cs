@@ -8,6 +8,7 @@ namespace WebMenuDemo
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using solroRio.WebMenu;
+	using MenuItem = solroRio.WebMenu.MenuItem;
 	
 	/// <summary>
 	///		Summary description for RunTimeCreate.
