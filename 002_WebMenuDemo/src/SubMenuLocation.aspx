@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="WebMenuDemo.SubMenuLocation" %>
+<html>
+<head><title>Sub-Menu Location</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+	<asp:RadioButtonList id="rbLocation" runat="server" AutoPostBack="true" RepeatDirection="Horizontal">
+		<asp:ListItem Value="Auto" Selected="True">Auto</asp:ListItem>
+		<asp:ListItem Value="Right">Right</asp:ListItem>
+		<asp:ListItem Value="Left">Left</asp:ListItem>
+		<asp:ListItem Value="Up">Up</asp:ListItem>
+		<asp:ListItem Value="Down">Down</asp:ListItem>
+	</asp:RadioButtonList>
+	<div style="padding:150px;">
+	<wm:WebMenu id="WebMenu1" runat="server" Height="70px">
+		<Items>
+			<wm:MenuItem Text="Products" Width="80px">
+				<Items>
+					<wm:MenuItem Text="Menus" />
+					<wm:MenuItem Text="Trees" />
+					<wm:MenuItem Text="Grids" />
+				</Items>
+			</wm:MenuItem>
+			<wm:MenuItem Text="Support" Width="80px">
+				<Items>
+					<wm:MenuItem Text="Forum" />
+					<wm:MenuItem Text="Mail" />
+				</Items>
+			</wm:MenuItem>
+		</Items>
+	</wm:WebMenu>
+	</div>
+</form>
+</body>
+</html>
