@@ -79,3 +79,11 @@ test('a scroll button moves an overflowing panel', async () => {
 	const after = (await page.locator(id('WebMenu1|2|0')).boundingBox()).y;
 	assert.ok(after < before - 10, `${before} -> ${after}`);
 });
+
+test('a page preloads its images and loads the style sheet StyleSheetPath names', async () => {
+	await page.goto(base + 'AllImageMenu.aspx');
+	const preloaded = await page.$$eval('[id="WebMenu1_IM"] img', (imgs) => imgs.map((i) => new URL(i.src).pathname));
+	assert.deepStrictEqual(preloaded, ['/images/TopGroupBg.gif', '/images/TopItemBg.gif', '/images/TopItemFocusBg.gif', '/images/ItemBg.gif', '/images/ItemFocusBg.gif']);
+	const background = await page.$eval('[id="WebMenu1_h2"]', (el) => getComputedStyle(el).backgroundColor);
+	assert.strictEqual(background, 'rgb(215, 228, 245)');
+});
