@@ -57,7 +57,7 @@ function a76(submenuId, menuId, itemFlow, showScrollBar, location, aniType, aniD
 	aniTimeScale, state, toggleType, toggleImages, cssClass, onClickClose, isContextMenu) {
 	var menu = wmMenus[menuId], h2 = wmEl(submenuId + "_h2");
 	var panel = wmPanels[submenuId] = {
-		id: submenuId, menu: menu, horizontal: itemFlow == 1, scroll: showScrollBar == 1,
+		id: submenuId, menu: menu, horizontal: itemFlow == 1,
 		location: location, aniType: aniType, aniDirection: aniDirection, aniDuration: aniDuration,
 		aniTimeScale: aniTimeScale, open: state != 22, toggleType: toggleType, toggleImages: toggleImages,
 		onClickClose: onClickClose == 1, isContextMenu: isContextMenu == 1, items: [], openItem: null,
@@ -72,10 +72,10 @@ function a76(submenuId, menuId, itemFlow, showScrollBar, location, aniType, aniD
 function a108(itemId, submenuId, childSubmenuId, value, postBack, flags, events, styles, images, images2, navigation) {
 	var panel = wmPanels[submenuId], el = wmEl(itemId);
 	var item = wmItems[itemId] = {
-		id: itemId, panel: panel, child: childSubmenuId, value: value, postBack: postBack == 1,
+		id: itemId, panel: panel, child: childSubmenuId, postBack: postBack == 1,
 		checked: flags ? flags[0] == 1 : false, disabled: flags ? flags[1] == 1 : false,
 		selected: flags ? flags[2] == 1 : false, events: events, styles: styles,
-		images: images, images2: images2, navigation: navigation, index: panel.items.length, el: el
+		images: images, images2: images2, navigation: navigation, el: el
 	};
 	panel.items.push(item);
 	var cells = el.rows[0].cells;
