@@ -37,7 +37,7 @@ namespace solroRio.WebMenu
                 }
                 catch (Exception ex)
                 {
-                    new Exception(ex.Message);
+                    throw new Exception(ex.Message, ex);
                 }
                 finally
                 {
@@ -58,34 +58,34 @@ namespace solroRio.WebMenu
                 StreamReader sr = new StreamReader(memoryStream, Encoding.UTF8);
                 XmlTextWriter xmlWrt = new XmlTextWriter(memoryStream, Encoding.UTF8);
 
-                // Opening with append=false truncates any existing file, even when nothing is
-                // written afterwards.
-                using (StreamWriter file = new StreamWriter(xmlPath, false, Encoding.UTF8))
+                try
                 {
-                    try
+                    if (WriteXML(ref xmlWrt, ref menu) == true)
                     {
-                        if (WriteXML(ref xmlWrt, ref menu) == true)
+                        memoryStream.Seek(0, SeekOrigin.Begin);
+                        // Opening with append=false truncates any existing file, so it is opened
+                        // only once the XML is built.
+                        using (StreamWriter file = new StreamWriter(xmlPath, false, Encoding.UTF8))
                         {
-                            memoryStream.Seek(0, SeekOrigin.Begin);
                             file.Write(sr.ReadToEnd());
                             file.Flush();
                         }
                     }
-                    catch (Exception ex)
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception(ex.Message, ex);
+                }
+                finally
+                {
+                    if (xmlWrt != null)
                     {
-                        new Exception(ex.Message);
+                        xmlWrt.Close();
                     }
-                    finally
-                    {
-                        if (xmlWrt != null)
-                        {
-                            xmlWrt.Close();
-                        }
 
-                        if (sr != null)
-                        {
-                            sr.Close();
-                        }
+                    if (sr != null)
+                    {
+                        sr.Close();
                     }
                 }
             }
@@ -123,8 +123,7 @@ namespace solroRio.WebMenu
             }
             catch (Exception ex)
             {
-                new Exception(ex.Message);
-                return false;
+                throw new Exception(ex.Message, ex);
             }
         }
 
@@ -268,7 +267,7 @@ namespace solroRio.WebMenu
             }
             catch (Exception ex)
             {
-                new Exception(ex.Message);
+                throw new Exception(ex.Message, ex);
             }
         }
 
@@ -285,7 +284,7 @@ namespace solroRio.WebMenu
                 }
                 catch (Exception ex)
                 {
-                    new Exception(ex.Message);
+                    throw new Exception(ex.Message, ex);
                 }
             }
         }

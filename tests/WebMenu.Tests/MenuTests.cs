@@ -94,6 +94,28 @@ namespace WebMenu.Tests
 		}
 
 		[Fact]
+		public void LayoutErrorsAreReportedAndKeepTheSavedFile()
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+			solroRio.WebMenu.WebMenu menu = new solroRio.WebMenu.WebMenu();
+			menu.Items.Add(Item("File"));
+			menu.SaveLayout(path, false);
+			// A text cut in the middle of a surrogate pair cannot be written as XML.
+			menu.Items.Add(Item("Save \ud83d"));
+			Assert.ThrowsAny<Exception>(() => menu.SaveLayout(path, false));
+			Stream stream = new MemoryStream();
+			Assert.ThrowsAny<Exception>(() => menu.SaveLayout(ref stream));
+
+			solroRio.WebMenu.WebMenu loaded = new solroRio.WebMenu.WebMenu();
+			loaded.LoadLayout(path, false);
+			File.Delete(path);
+			Assert.Equal("File", Texts(loaded.Items));
+			Assert.ThrowsAny<Exception>(() => loaded.LoadLayout(path, false));
+			Stream broken = new MemoryStream(Encoding.UTF8.GetBytes("<WebMenu><Root>"));
+			Assert.ThrowsAny<Exception>(() => loaded.LoadLayout(ref broken));
+		}
+
+		[Fact]
 		public void FindsNestedItems()
 		{
 			solroRio.WebMenu.WebMenu menu = Declared();
