@@ -1327,7 +1327,7 @@ namespace solroRio.WebMenu
 
         public void RaisePostBackEvent(string eventArgument)
         {
-            if (miSelected != null)
+            if (miSelected != null && miSelected.Enabled)
                 onMenuItemClicked(miSelected);
            
         }
@@ -1438,7 +1438,6 @@ namespace solroRio.WebMenu
 										item = itemss[tksri];
 										item.Checked = false;
 										item.Selected = false;
-										item.Enabled = true;
 									}
 								}
 								else if (key == "sel") {

@@ -13,6 +13,8 @@ test('the root page redirects to the Office 2003 page', async () => {
 test('ServerEvent shows the clicked item with its path', async () => {
 	const page = await click(await open('ServerEvent.aspx'), 'WebMenu1|0|1');
 	assert.match(page.html, /<b>File<\/b>&nbsp;>&nbsp;<\/span><span style='color: #009933'><b>Save<\/b>/);
+	const disabled = await post(await open('ServerEvent.aspx'), { __EVENTTARGET: 'WebMenu1', __EVENTARGUMENT: 'WebMenu1|0|1', WebMenu1_Data: 'id:WebMenu1|0|;off:1' });
+	assert.doesNotMatch(disabled.html, /<b>Save<\/b>/);
 });
 
 test('AddRemoveDisable keeps added, removed and disabled items across postbacks', async () => {
