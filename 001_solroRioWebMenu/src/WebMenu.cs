@@ -404,6 +404,7 @@ namespace solroRio.WebMenu
 
 			if (menuId == null)
 				menuId = this.ID;
+			base.OnInit(e);
 		}
 
 		/// <summary>
@@ -431,6 +432,7 @@ namespace solroRio.WebMenu
 					this.Page.RegisterClientScriptBlock(styleFilePath, script2);
 				}
 			}
+			base.OnPreRender(e);
 		}
 
 		/// <summary>
