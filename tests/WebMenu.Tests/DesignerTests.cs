@@ -134,6 +134,9 @@ namespace WebMenu.Tests
 			text.GetType().GetMethod("SetValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(text, args);
 			Assert.Equal("Renamed", menu.Items[1].Text);
 			Assert.Equal("Renamed", tree.Nodes[1].Text);
+			Select(2);
+			Click("buttonRemoveMenu");
+			Assert.Null(grid.SelectedObject);
 		}
 
 		static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)

@@ -293,6 +293,10 @@ namespace solroRio.WebMenu.Design
 				}//if
 				
 				node.Remove();
+				// Removing the selected node can leave none selected, and the grid would still
+				// show the removed item.
+				if( treeViewMenu.SelectedNode == null )
+					propertyGrid.SelectedObject = null;
 			}//if
 		}
 
@@ -586,26 +590,28 @@ namespace solroRio.WebMenu.Design
 			try 
 			{ 
                 //save as xml
-				SaveFileDialog oSaveFileDialog = new SaveFileDialog();
-
-                // Saves the current layout to a chosen .xml file. The empty catch means any
-                // failure during the save is silently ignored.
-                oSaveFileDialog.Filter = "WebMenu files (*.xml)|*.xml";
-				oSaveFileDialog.FilterIndex = 0 ;
-				oSaveFileDialog.RestoreDirectory = true ;
-
-				oSaveFileDialog.DefaultExt = ".xml";
-				oSaveFileDialog.AddExtension = true;
-
-				if(oSaveFileDialog.ShowDialog() == DialogResult.OK
-					&& oSaveFileDialog.CheckPathExists
-					&& oSaveFileDialog.FileName.Length > 0)
+				using (SaveFileDialog oSaveFileDialog = new SaveFileDialog())
 				{
-					webMenu.SaveLayout(oSaveFileDialog.FileName, false);
+					// Saves the current layout to a chosen .xml file. A failure during the save
+					// is shown in a message box.
+					oSaveFileDialog.Filter = "WebMenu files (*.xml)|*.xml";
+					oSaveFileDialog.FilterIndex = 0 ;
+					oSaveFileDialog.RestoreDirectory = true ;
+
+					oSaveFileDialog.DefaultExt = ".xml";
+					oSaveFileDialog.AddExtension = true;
+
+					if(oSaveFileDialog.ShowDialog() == DialogResult.OK
+						&& oSaveFileDialog.CheckPathExists
+						&& oSaveFileDialog.FileName.Length > 0)
+					{
+						webMenu.SaveLayout(oSaveFileDialog.FileName, false);
+					}
 				}
 			}
-			catch 
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, ex.Message);
 			}
 		}
 		#endregion
