@@ -61,22 +61,22 @@ namespace solroRio.WebMenu
 			{
 				init();
 			}
-			internal Unit maxIconAreaWidth
+			internal Unit maxLeftIconAreaWidth
 			{
 				get { return maxLeftIconWidth; }
 				set { maxLeftIconWidth = maxUnit(maxLeftIconWidth, value); }
 			}
-			internal Unit maxIconAreaHeight
+			internal Unit maxLeftIconAreaHeight
 			{
 				get { return maxLeftIconHeight; }
 				set { maxLeftIconHeight = maxUnit(maxLeftIconHeight, value); }
 			}
-			internal Unit maxTextAreaWidth
+			internal Unit maxRightIconAreaWidth
 			{
 				get { return maxRightIconWidth; }
 				set { maxRightIconWidth = maxUnit(maxRightIconWidth, value); }
 			}
-			internal Unit maxTextAreaHeight
+			internal Unit maxRightIconAreaHeight
 			{
 				get { return maxRightIconHeight; }
 				set { maxRightIconHeight = maxUnit(maxRightIconHeight, value); }
@@ -96,7 +96,7 @@ namespace solroRio.WebMenu
 				maxLeftIconWidth = Unit.Empty;
 				maxLeftIconHeight = Unit.Empty;
 				maxRightIconWidth = Unit.Empty;
-				maxRightIconWidth = Unit.Empty;
+				maxRightIconHeight = Unit.Empty;
 				_config = iconConfig.None;
 			}
 			internal void AssignData(MenuBase menu)
@@ -107,14 +107,14 @@ namespace solroRio.WebMenu
 				int cnt = items.Count;
 				for (int i=0; i<cnt; i++) {
 					item = items[i];
-					maxIconAreaWidth = item.LeftIconInfo.Width;
-					maxIconAreaHeight = item.LeftIconInfo.Height;
-					maxTextAreaWidth = item.RightIconInfo.Width;
-					maxTextAreaHeight = item.RightIconInfo.Height;
+					maxLeftIconAreaWidth = item.LeftIconInfo.Width;
+					maxLeftIconAreaHeight = item.LeftIconInfo.Height;
+					maxRightIconAreaWidth = item.RightIconInfo.Width;
+					maxRightIconAreaHeight = item.RightIconInfo.Height;
 				}
 				if (toggleSetting.ToggleType != ToggleType.None) {
-					maxIconAreaWidth = toggleSetting.Width;
-					maxIconAreaHeight = toggleSetting.Height;
+					maxLeftIconAreaWidth = toggleSetting.Width;
+					maxLeftIconAreaHeight = toggleSetting.Height;
 				}
 				judgeConfig();
 			}
@@ -684,9 +684,9 @@ namespace solroRio.WebMenu
 			StringBuilder sbScript = new StringBuilder();
 			string inputId;
 			string[] ihtm;
-			string attrX, attrY, attrZ;
-			Unit disX = Unit.Pixel(0), disY = Unit.Pixel(0);
-			int disZ = 0;
+			string zIndexAttr, topAttr, leftAttr;
+			Unit top = Unit.Pixel(0), left = Unit.Pixel(0);
+			int zIndex = 0;
 			string pos = string.Empty;
 			bool isContextMenu;
 
@@ -698,25 +698,22 @@ namespace solroRio.WebMenu
 				sbScript.Append(constructorScript());
 			}
 
-			attrX = getAttributeValue(Style, "Z-INDEX");
-			attrY = getAttributeValue(Style, "TOP");
-			attrZ = getAttributeValue(Style, "LEFT");
-			disX = Unit.Pixel(0);
-			disY = Unit.Pixel(0);
-			disZ = 0;
+			zIndexAttr = getAttributeValue(Style, "Z-INDEX");
+			topAttr = getAttributeValue(Style, "TOP");
+			leftAttr = getAttributeValue(Style, "LEFT");
 			pos = getAttributeValue(Style, "POSITION");
 			isContextMenu = (subMenuSettings.IsContextMenu || (pos != null && pos.ToLower() == absolute));
 			pos = isContextMenu ? absolute : relative;
-			disX = DteHelper.ParseUnit(attrY);
-			disY = DteHelper.ParseUnit(attrZ);
-			disZ = DteHelper.ParseInt(attrX);
+			top = DteHelper.ParseUnit(topAttr);
+			left = DteHelper.ParseUnit(leftAttr);
+			zIndex = DteHelper.ParseInt(zIndexAttr);
 
 			subMenuSettings.Height = this.Height;
 			subMenuSettings.Width = this.Width;
 				
-			string wws = RightToLeft ? "dir=\"rtl\" " : "";
-			writeContentForSubMenu(this, menuId, disX, disY, disZ, pos, true, 
-									inDesignTime, RightToLeft, wws, ref sbHTML, ref sbScript);
+			string rtl = RightToLeft ? "dir=\"rtl\" " : "";
+			writeContentForSubMenu(this, menuId, top, left, zIndex, pos, true, 
+									inDesignTime, RightToLeft, rtl, ref sbHTML, ref sbScript);
 
 			output.Write(sbHTML.ToString());
 
@@ -738,8 +735,8 @@ namespace solroRio.WebMenu
 		}
 
 		// Client-side script of menu is written with following method.
-		private void writeContentForSubMenu(MenuBase self, string parentId, Unit parentY, Unit parentZ, 
-			int parentP, string pos, bool menuInvisible, bool inDesignTime, 
+		private void writeContentForSubMenu(MenuBase self, string parentId, Unit top, Unit left, 
+			int zIndex, string pos, bool isRoot, bool inDesignTime, 
 			bool RightToLeft, string rtl,
 			ref StringBuilder sbHTML, ref StringBuilder sbScript) 
 		{
@@ -748,7 +745,7 @@ namespace solroRio.WebMenu
 			MenuItem item;
 			string itemId;
 			bool withToggle;
-			int childP = parentP + 1;
+			int childZIndex = zIndex + 1;
 			iconConfigHelper helper = new iconConfigHelper();
 			helper.AssignData(self);
 			iconConfig cnfg = helper.config;
@@ -757,7 +754,7 @@ namespace solroRio.WebMenu
 			ToggleSetting toggleSetting = sbSettings.ToggleSetting;
 			withToggle = (toggleSetting.ToggleType != ToggleType.None);
 			
-			State treatState = (menuInvisible && (inDesignTime||!sbSettings.IsContextMenu)) ? State.AlwayOpen : sbSettings.State;
+			State treatState = (isRoot && (inDesignTime||!sbSettings.IsContextMenu)) ? State.AlwayOpen : sbSettings.State;
 			bool isOpen = (treatState != State.Close);
 			bool isHorizontal = (sbSettings.ItemFlow == Flow.Horizontal);
 			bool setScroll = sbSettings.ShowScrollBar;
@@ -771,11 +768,11 @@ namespace solroRio.WebMenu
 			
 			int thisContentWidth = (int)(thisWidth.Value-2);
 
-			int iconAreaWidth = (int)helper.maxIconAreaWidth.Value;
-			int textAreaWidth = (int)helper.maxTextAreaWidth.Value;
-			int textAreaWidthWithIcon = (int)(iconAreaWidth + textAreaWidth + sbSettings.MenuItemSpacing.Value);
-			int itemWidth = (int)(thisWidth.Value - textAreaWidthWithIcon - 2);
-			int itemWidthWithIcon = iconAreaWidth + itemWidth + textAreaWidth;
+			int leftIconAreaWidth = (int)helper.maxLeftIconAreaWidth.Value;
+			int rightIconAreaWidth = (int)helper.maxRightIconAreaWidth.Value;
+			int iconAreasWidth = (int)(leftIconAreaWidth + rightIconAreaWidth + sbSettings.MenuItemSpacing.Value);
+			int itemWidth = (int)(thisWidth.Value - iconAreasWidth - 2);
+			int itemWidthWithIcon = leftIconAreaWidth + itemWidth + rightIconAreaWidth;
 
 			string thisStyle;
 			if (RightToLeft && browserInfo.IsIE)
@@ -790,12 +787,12 @@ namespace solroRio.WebMenu
 			arr = new string[] {
 				"<div style=\"position:", pos,
 				";overflow:hidden;", visible, 
-				"top:", parentY.ToString(), ";left:", parentZ.ToString(), 
-				";width:", divWidth.ToString(), ";z-Index:", childP.ToString(), "\">"};
+				"top:", top.ToString(), ";left:", left.ToString(), 
+				";width:", divWidth.ToString(), ";z-Index:", childZIndex.ToString(), "\">"};
 			sbHTML.Append(string.Concat(arr));
 
 			if (!inDesignTime) {
-				if (menuInvisible) {
+				if (isRoot) {
 					sbHTML.Append("<span style=\"font-size:9px; color:gray; font-family:Arial, Helvetica, sans-serif \">"+CryptoHelper.DecryptText()+"</span>");
 				}
 			}
@@ -836,7 +833,7 @@ namespace solroRio.WebMenu
 				if (isHorizontal) {
 					hd = (item.Height.Value>0) ? (" height=\""+item.Height).ToString()+"\"" : "";
 					wd = (item.IsSeparator||item.Width.Value<=0) ? "" : (" width=\""+item.Width).ToString()+"\"";
-					itemWidth = (int)(item.Width.Value - textAreaWidthWithIcon);
+					itemWidth = (int)(item.Width.Value - iconAreasWidth);
 				}
 				else {
 					hd = (item.IsSeparator||item.Height.Value<=0) ? "" : (" height=\""+item.Height).ToString()+"\"";
@@ -867,20 +864,20 @@ namespace solroRio.WebMenu
 				}
 				else if (cnfg==iconConfig.LeftIcon) {
 					if (withToggle) 
-						writeToggleItem(ref sbHTML, toggleSetting, iconAreaWidth, item.Enabled, item.Selected, item.Checked);
-					else writeIconItem(ref sbHTML, item.LeftIconInfo, iconAreaWidth, item.Enabled, item.Selected);
+						writeToggleItem(ref sbHTML, toggleSetting, leftIconAreaWidth, item.Enabled, item.Selected, item.Checked);
+					else writeIconItem(ref sbHTML, item.LeftIconInfo, leftIconAreaWidth, item.Enabled, item.Selected);
 					writeTextItem(ref sbHTML, item.Text, itemWidth, item.TextAlign, item.TextPadding, item.TextWrap);
 				}
 				else if (cnfg==iconConfig.RightIcon) {
 					writeTextItem(ref sbHTML, item.Text, itemWidth, item.TextAlign, item.TextPadding, item.TextWrap);
-					writeIconItem(ref sbHTML, item.RightIconInfo, textAreaWidth, item.Enabled, item.Selected);
+					writeIconItem(ref sbHTML, item.RightIconInfo, rightIconAreaWidth, item.Enabled, item.Selected);
 				}
 				else if (cnfg==iconConfig.BothIcon) {
 					if (withToggle) 
-						writeToggleItem(ref sbHTML, toggleSetting, iconAreaWidth, item.Enabled, item.Selected, item.Checked);
-					else writeIconItem(ref sbHTML, item.LeftIconInfo, iconAreaWidth, item.Enabled, item.Selected);
+						writeToggleItem(ref sbHTML, toggleSetting, leftIconAreaWidth, item.Enabled, item.Selected, item.Checked);
+					else writeIconItem(ref sbHTML, item.LeftIconInfo, leftIconAreaWidth, item.Enabled, item.Selected);
 					writeTextItem(ref sbHTML, item.Text, itemWidth, item.TextAlign, item.TextPadding, item.TextWrap);
-					writeIconItem(ref sbHTML, item.RightIconInfo, textAreaWidth, item.Enabled, item.Selected);
+					writeIconItem(ref sbHTML, item.RightIconInfo, rightIconAreaWidth, item.Enabled, item.Selected);
 				}
 				
 				// </tr></table></td> or </tr></td>
@@ -908,13 +905,13 @@ namespace solroRio.WebMenu
 			sbHTML.Append("</div></div>");
 
 			if (!inDesignTime) {
-				parentY = Unit.Pixel(0);
-				parentZ = Unit.Pixel(0);
+				top = Unit.Pixel(0);
+				left = Unit.Pixel(0);
 				for (int i=0; i<cnt; i++) {
 					item = items[i];
 					if (item.Items.Count > 0) {	// if has submenu 
 						itemId = childItemId(parentId, i);
-						writeContentForSubMenu(item, childMenuId(itemId), parentY, parentZ, childP, absolute, false, inDesignTime, RightToLeft, rtl,
+						writeContentForSubMenu(item, childMenuId(itemId), top, left, childZIndex, absolute, false, inDesignTime, RightToLeft, rtl,
 							ref sbHTML, ref sbScript);
 					}
 				}
@@ -940,16 +937,16 @@ namespace solroRio.WebMenu
 		}
 
 		/// <summary>Write content of item that has icon.</summary> 
-		private void writeToggleItem(ref StringBuilder sbHTML, ToggleSetting iinfo, int width, bool enabled, bool selected, bool checkedd)
+		private void writeToggleItem(ref StringBuilder sbHTML, ToggleSetting toggleSetting, int width, bool enabled, bool selected, bool isChecked)
 		{
 			string[] arr;
 			bool isOn;
-			isOn = (iinfo.ToggleType == ToggleType.CheckBox && checkedd) || 
-					  (iinfo.ToggleType == ToggleType.RadioButton && selected);
-			string imageUrl = enabled ? (isOn ? iinfo.urlOn : iinfo.urlOff) : iinfo.urlDisabled;
+			isOn = (toggleSetting.ToggleType == ToggleType.CheckBox && isChecked) || 
+					  (toggleSetting.ToggleType == ToggleType.RadioButton && selected);
+			string imageUrl = enabled ? (isOn ? toggleSetting.urlOn : toggleSetting.urlOff) : toggleSetting.urlDisabled;
 			if (imageUrl != null && imageUrl.Length>0) {
-				string sw = iinfo.Width.Value>0 ? (" width=\""+iinfo.Width).ToString()+"\"":"";
-				string sh = iinfo.Height.Value>0 ? (" height=\""+iinfo.Height).ToString()+"\"":"";
+				string sw = toggleSetting.Width.Value>0 ? (" width=\""+toggleSetting.Width).ToString()+"\"":"";
+				string sh = toggleSetting.Height.Value>0 ? (" height=\""+toggleSetting.Height).ToString()+"\"":"";
 				arr = new string[] {
 					"<td style=\"padding:0px;\" width=\"", width.ToString(), "px\" ><img border=\"0\"", 
 					sw, sh, " src=\"", HttpUtility.HtmlAttributeEncode(ResolveResourceUrl(imageUrl)), "\"></img></td>"};
@@ -979,10 +976,10 @@ namespace solroRio.WebMenu
 		}
 
 		/// <summary>construct html tag string with specified condition.</summary>
-		private static string getTdContent(bool defined, int width)
+		private static string getTdContent(bool isOpera, int width)
 		{
 			string[] arr;
-			if (defined) {
+			if (isOpera) {
 				// no gap
 				arr = new string[] {
 					"<td><div style=\"width:", 
@@ -1039,7 +1036,7 @@ namespace solroRio.WebMenu
 				toStringInt(submenu.AnimationTimeScale),
 				toStringInt(state),
 				toStringInt(submenu.ToggleSetting.ToggleType),
-				toTogglinmgImages(ref submenu),
+				toToggleImages(ref submenu),
 				scriptStr(submenu.cssClass),
 				toStringBool(submenu.OnClickClose),
 				toStringBool(submenu.IsContextMenu)
@@ -1052,15 +1049,15 @@ namespace solroRio.WebMenu
 		/// </summary>
 		private string constructorScript(string itemId, string parentId, MenuItem item)
 		{
-			string defaultStyle, focusStyle;
+			string images, rightImages;
 			ImageInfo iinfo = item.ImageInfo;
 			if (iinfo.Width.Value>0 && iinfo.urlDefault != null && iinfo.urlDefault.Length>0) {
-				defaultStyle = toStyle(iinfo, item.Selected);
-				focusStyle = toStyle(null, item.Selected);
+				images = toImages(iinfo, item.Selected);
+				rightImages = toImages(null, item.Selected);
 			}
 			else {
-				defaultStyle = toStyle(item.LeftIconInfo, item.Selected);
-				focusStyle = toStyle(item.RightIconInfo, item.Selected);
+				images = toImages(item.LeftIconInfo, item.Selected);
+				rightImages = toImages(item.RightIconInfo, item.Selected);
 			}
 			
 			var submenu = (item.Items.Count>0) ? childMenuId(itemId) : "";
@@ -1073,8 +1070,8 @@ namespace solroRio.WebMenu
 				toflagSet(ref item),
 				toEventHandler(ref item),
 				toItemStyle(ref item),
-				defaultStyle,
-				focusStyle,
+				images,
+				rightImages,
 				toNavigation(item.NavigateUrl, item.Target)
 			};
 			return "a108(" + string.Join(",", arr) + ");";
@@ -1107,7 +1104,7 @@ namespace solroRio.WebMenu
 			return "0";
 		}
 
-		private static string toTogglinmgImages(ref SubMenuSettings submenu)
+		private static string toToggleImages(ref SubMenuSettings submenu)
 		{
 			var toggleSetting = submenu.ToggleSetting;
 			var urlOn = scriptStr(toggleSetting.urlOn);
@@ -1130,13 +1127,13 @@ namespace solroRio.WebMenu
 
 		private static string toEventHandler(ref MenuItem item)
 		{
-			var script = scriptStr(item.MenuClientID);
+			var clientId = scriptStr(item.MenuClientID);
 			var bf = scriptStr(item.OnClientBeforeClick);
 			var af = scriptStr(item.OnClientAfterClick);
 			var ov = scriptStr(item.OnClientMouseOver);
 			var ou = scriptStr(item.OnClientMouseOut);
-			if (script != empty) {
-				return "new Array(" + script + "," + bf + "," + af + "," + ov + "," + ou +")";
+			if (clientId != empty) {
+				return "new Array(" + clientId + "," + bf + "," + af + "," + ov + "," + ou +")";
 			}
 			return "null";
 		}
@@ -1175,7 +1172,7 @@ namespace solroRio.WebMenu
 			return val1;
 		}
 
-		private static string toStyle(ImageInfo info, bool isSelected)
+		private static string toImages(ImageInfo info, bool isSelected)
 		{
 			if (info != null) {
 				var df = scriptStr(isSelected ? info.urlSelected : info.urlDefault); 
@@ -1287,11 +1284,11 @@ namespace solroRio.WebMenu
 			return path;
 		}
 
-		private static string replaceQuote(string val1)
+		private static string replaceQuote(string value)
 		{
-			if (val1 != null)
-				return val1.Replace("'","\\'");
-			return val1;
+			if (value != null)
+				return value.Replace("'","\\'");
+			return value;
 		}
 
 		private static string combinePath(string one, string two)
@@ -1309,9 +1306,9 @@ namespace solroRio.WebMenu
 		#endregion
 
 		#region [read resource]
-		internal static string ReadEmbeddedResource(string val1)
+		internal static string ReadEmbeddedResource(string name)
 		{
-			Stream myResourceStringStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("solroRio.WebMenu.Resources."+val1);
+			Stream myResourceStringStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("solroRio.WebMenu.Resources."+name);
 			var str  = "";
 			if (myResourceStringStream != null) {
 				myResourceStringStream.Position = 0;
@@ -1370,93 +1367,90 @@ namespace solroRio.WebMenu
 		{
 			if (mItem == null) return;
 			mItem.Selected = false;
-			MenuItems itemss = mItem.Items;
-			int cnt = itemss.Count;
+			MenuItems items = mItem.Items;
+			int cnt = items.Count;
 			for (int i=0; i<cnt; i++) 
-				clearSelectedFlags(itemss[i]);
+				clearSelectedFlags(items[i]);
 		}
 
 		private static void markSelected(MenuItem mItem)
 		{
 			while (mItem != null) {
 				mItem.Selected = true;
-				mItem = (mItem.parentMenuBase is MenuItem) ? (MenuItem)mItem.parentMenuBase : null;
+				mItem = mItem.parentMenuBase as MenuItem;
 			}
 		}
 
 		private void loadPostData(string postData)
 		{
 			if (postData != null && postData.Length > 0) {
-				char[] toks = new char[] {(char)0x25};
-				char[] tokss = new char[] {(char)0x3b};
-				string key;
-				string[] tokes = postData.Split(toks);
-				if (tokes!=null && tokes.Length>0) {
+				char[] submenuSeparator = new char[] {'%'};
+				char[] partSeparator = new char[] {';'};
+				string submenu;
+				string[] submenus = postData.Split(submenuSeparator);
+				if (submenus!=null && submenus.Length>0) {
 					int ti, tiend;
-					for (ti=0, tiend=tokes.Length; ti<tiend; ti++) {
-						key = tokes[ti];
-						if (key!=null && key.Length>0) {
-							loadPostDataPart(key.Split(tokss));
+					for (ti=0, tiend=submenus.Length; ti<tiend; ti++) {
+						submenu = submenus[ti];
+						if (submenu!=null && submenu.Length>0) {
+							loadPostDataPart(submenu.Split(partSeparator));
 						}
 					}
 				}
 			}
 		}
 
-		private void loadPostDataPart(string[] valll)
+		private void loadPostDataPart(string[] parts)
 		{
 			string key;
 			string[] split;
 			string[] values;
 			string val;
 			int tk, tkend, cnt;
-			char[] tx = new char[] {(char)0x3a};		// ':'
-			char[] ts = new char[] {(char)0x2c};		// ','
-			MenuBase bs = null;
-			MenuItems itemss = null;
-			SubMenuSettings submenuSettings = null;
+			char[] keySeparator = new char[] {':'};
+			char[] valueSeparator = new char[] {','};
+			MenuBase menu = null;
+			MenuItems items = null;
 			MenuItem item = null;
 
-			if (valll!=null && valll.Length>0) {
-				for (tk=0, tkend=valll.Length; tk<tkend; tk++) {
-					val = valll[tk];
+			if (parts!=null && parts.Length>0) {
+				for (tk=0, tkend=parts.Length; tk<tkend; tk++) {
+					val = parts[tk];
 					if (val!=null && val.Length>0) {
-						split = val.Split(tx);
+						split = val.Split(keySeparator);
 						if (split != null && split.Length==2) {
 							key = split[0];
-							values = (split[1] != null) ? split[1].Split(ts) : null;
+							values = (split[1] != null) ? split[1].Split(valueSeparator) : null;
 							if (key!=null && values!=null && values.Length>0) {
 								cnt = values.Length;
 								if (key == "id") {
-									bs = findMenuByIdent(values[0]);
-									if (bs == null)
+									menu = findMenuByIdent(values[0]);
+									if (menu == null)
 										return;
 
-									itemss = bs.Items;
-									submenuSettings = bs.SubMenuSettings;
-									ToggleType toggleType = submenuSettings.ToggleSetting.ToggleType;
-									cnt = itemss.Count;
-									for (int tksri=0; tksri<cnt; tksri++) {
-										item = itemss[tksri];
+									items = menu.Items;
+									cnt = items.Count;
+									for (int i=0; i<cnt; i++) {
+										item = items[i];
 										item.Checked = false;
 										item.Selected = false;
 									}
 								}
 								else if (key == "sel") {
-									item = findItemByIdent(bs, values[0]);
+									item = findItemByIdent(menu, values[0]);
 									if (item != null) item.Selected = true;
 								}
 								else if (key == "chk") {
 									cnt = values.Length;
-									for (int tksri=0; tksri<cnt; tksri++) {
-										item = findItemByIdent(bs, values[tksri]);
+									for (int i=0; i<cnt; i++) {
+										item = findItemByIdent(menu, values[i]);
 										if (item != null) item.Checked = true;
 									}
 								} 
 								else if (key == "off") {
 									cnt = values.Length;
-									for (int tksri=0; tksri<cnt; tksri++) {
-										item = findItemByIdent(bs, values[tksri]);
+									for (int i=0; i<cnt; i++) {
+										item = findItemByIdent(menu, values[i]);
 										if (item != null) item.Enabled = false;
 									}
 								}
@@ -1467,38 +1461,38 @@ namespace solroRio.WebMenu
 			}
 		}
 
-		private MenuBase findMenuByIdent(string aStr)
+		private MenuBase findMenuByIdent(string ident)
 		{
-			if (aStr == null)
+			if (ident == null)
 				return null;
-			if (aStr == menuId) {
+			if (ident == menuId) {
 				return this;
 			}
-			return findItemByIdent(aStr);
+			return findItemByIdent(ident);
 		}
 
-		private MenuItem findItemByIdent(string aStr)
+		private MenuItem findItemByIdent(string ident)
 		{
-			// trim last "|" if aStr has it.
-			if (aStr.EndsWith("|")) 
-				aStr = aStr.Remove(aStr.Length-1, 1);
+			// trim last "|" if ident has it.
+			if (ident.EndsWith("|")) 
+				ident = ident.Remove(ident.Length-1, 1);
 
 			int idx;
 			MenuItem item = null;
-			MenuItems itemss = Items;
-			char[] ddd = new char[] {(char)0x7c};
+			MenuItems items = Items;
+			char[] separator = new char[] {'|'};
 			string[] arr;
 			try {
-				arr = aStr.Split(ddd);
+				arr = ident.Split(separator);
 				int cnt = arr.Length;
 				if (cnt > 1) {
 					// from index=1 for index=0 is "parent[1]"
 					for (int i=1; i<cnt; i++) {
 						idx = int.Parse(arr[i]);
-						item = itemss[idx];
+						item = items[idx];
 						if (item == null) 
 							return null;
-						itemss = item.Items;
+						items = item.Items;
 					}
 				}
 			}
