@@ -27,7 +27,7 @@ namespace solroRio.WebMenu
                 XmlTextWriter xmlWrt = new XmlTextWriter(memoryStream, Encoding.UTF8);
                 try
                 {
-                    if (WriteXML(ref xmlWrt, ref menu) == true)
+                    if (WriteXML(ref xmlWrt, ref menu))
                     {
                         // Rewinds to the start, because the writer leaves the position at the end
                         // of the buffer.
@@ -54,13 +54,13 @@ namespace solroRio.WebMenu
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 // The reader shares the buffer with the writer and reads it back as text after the
-                // rewind at 740.
+                // rewind below.
                 StreamReader sr = new StreamReader(memoryStream, Encoding.UTF8);
                 XmlTextWriter xmlWrt = new XmlTextWriter(memoryStream, Encoding.UTF8);
 
                 try
                 {
-                    if (WriteXML(ref xmlWrt, ref menu) == true)
+                    if (WriteXML(ref xmlWrt, ref menu))
                     {
                         memoryStream.Seek(0, SeekOrigin.Begin);
                         // Opening with append=false truncates any existing file, so it is opened
@@ -107,7 +107,7 @@ namespace solroRio.WebMenu
                 xmlWrt.WriteStartElement("WebMenu");
                 xmlWrt.WriteAttributeString("Version", "1.2.0.0");
 
-                object obj; obj = menu;
+                object obj = menu;
                 // isSub=false leaves Root open, so SubMenu and Items become its children.
                 // WriteEndDocument closes it together with WebMenu.
                 WriteProperty(ref xmlWrt, ref obj, "Root", false);
@@ -134,8 +134,7 @@ namespace solroRio.WebMenu
         /// </summary>
         static void WriteItem(ref XmlTextWriter xmlWrt, ref MenuItem mItem)
         {
-            object obj;
-            obj = mItem;
+            object obj = mItem;
             WriteProperty(ref xmlWrt, ref obj, "Item", false);
 
             obj = mItem.TextPadding;
@@ -182,7 +181,7 @@ namespace solroRio.WebMenu
         static void WriteSubMenuSettings(ref XmlTextWriter xmlWrt, ref MenuItem mItem)
         {
             // SubMenu is always opened (isSub=false), even when empty, because Toggle has to nest
-            // inside it. Line 845 closes it.
+            // inside it. The WriteEndElement below closes it.
             object subMenu = mItem.SubMenuSettings; WriteProperty(ref xmlWrt, ref subMenu , "SubMenu", false);
             subMenu = mItem.SubMenuSettings.ToggleSetting; WriteProperty(ref xmlWrt, ref subMenu, "Toggle", true);
             xmlWrt.WriteEndElement();
@@ -211,7 +210,7 @@ namespace solroRio.WebMenu
                     val = pd.GetValue(value);
                     if (val != null)
                     {
-                        if (IsValueDefault(ref value ,pd, ref val))
+                        if (IsValueToWrite(ref value ,pd, ref val))
                         {
                             if (!started)
                             {
@@ -237,11 +236,11 @@ namespace solroRio.WebMenu
         }
 
         /// <summary>
-        /// Despite the name, returns true when the value should be written: it is non-empty and
+        /// Returns true when the value should be written: it is non-empty and
         /// differs from its DefaultValue. Comparison is by ToString, so for example Unit 10px
         /// against "10px" counts as default. Empty strings are never written.
         /// </summary>
-        static bool IsValueDefault(ref object value ,PropertyDescriptor pd, ref object val)
+        static bool IsValueToWrite(ref object value ,PropertyDescriptor pd, ref object val)
         {
             if (val != null && val.ToString().Length > 0)
             {
@@ -257,13 +256,13 @@ namespace solroRio.WebMenu
 
         internal static void LoadFromFile(String xmlPath, WebMenu readInto)
         {
-            XmlDocument xmlReader = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             // With no resolver, external DTDs and entities are not fetched while loading.
-            xmlReader.XmlResolver = null;
+            xmlDocument.XmlResolver = null;
             try
             {
-                xmlReader.Load(xmlPath);
-                ReadXML(xmlReader, readInto);
+                xmlDocument.Load(xmlPath);
+                ReadXML(xmlDocument, readInto);
             }
             catch (Exception ex)
             {
@@ -275,12 +274,12 @@ namespace solroRio.WebMenu
         {
             using (StreamReader sr = new StreamReader(instream, Encoding.UTF8))
             {
-                XmlDocument xmlReader = new XmlDocument();
-                xmlReader.XmlResolver = null;
+                XmlDocument xmlDocument = new XmlDocument();
+                xmlDocument.XmlResolver = null;
                 try
                 {
-                    xmlReader.Load(sr);
-                    ReadXML(xmlReader, readInto);
+                    xmlDocument.Load(sr);
+                    ReadXML(xmlDocument, readInto);
                 }
                 catch (Exception ex)
                 {
@@ -289,30 +288,28 @@ namespace solroRio.WebMenu
             }
         }
 
-        static void ReadXML(XmlDocument xmlReader, WebMenu readInto)
+        static void ReadXML(XmlDocument xmlDocument, WebMenu readInto)
         {
-            XmlNodeList rootNodes = xmlReader.DocumentElement.ChildNodes;
+            XmlNodeList rootNodes = xmlDocument.DocumentElement.ChildNodes;
             // Only children named Root are used; other elements are ignored.
             foreach (XmlElement rootNode in rootNodes)
             {
                 if (rootNode.Name == "Root")
                 {
-                    object obj;
-                    obj = readInto;
+                    object obj = readInto;
                     ReadPropertyValue(rootNode, ref obj);
 
-                    foreach (XmlElement ElementNode in rootNode.ChildNodes)
+                    foreach (XmlElement elementNode in rootNode.ChildNodes)
                     {
-                        string text = ElementNode.Name;
+                        string text = elementNode.Name;
                         if (text == "SubMenu")
                         {
-                            ReadSubMenu(ElementNode, readInto.SubMenuSettings);
+                            ReadSubMenu(elementNode, readInto.SubMenuSettings);
                         }
                         else if (text == "Items")
                         {
-                            MenuBase bs;        
-                            bs = readInto;
-                            ReadItems(ElementNode, ref bs);
+                            MenuBase menu = readInto;
+                            ReadItems(elementNode, ref menu);
                         }
                     }
                 }
@@ -324,69 +321,69 @@ namespace solroRio.WebMenu
         /// Builds a fresh MenuItem from the element and adds it to the parent only after its
         /// properties and children are filled in. Unknown child elements are ignored.
         /// </summary>
-        static void ReadItem(XmlElement itemNode, MenuBase item)
+        static void ReadItem(XmlElement itemNode, MenuBase parent)
         {
             MenuItem mItem = new MenuItem();
 
-            object obj; obj = mItem;
+            object obj = mItem;
             ReadPropertyValue(itemNode, ref obj);
 
-            foreach (XmlElement ElementNode in itemNode.ChildNodes)
+            foreach (XmlElement elementNode in itemNode.ChildNodes)
             {
-                string text = ElementNode.Name;
+                string text = elementNode.Name;
                 if (text == "TextPad")
                 {
                     obj = mItem.TextPadding;
-                    ReadPropertyValue(ElementNode, ref obj);
+                    ReadPropertyValue(elementNode, ref obj);
                 }
                 else if (text == "LeftIcon")
                 {
                     obj = mItem.LeftIconInfo;
-                    ReadPropertyValue(ElementNode, ref obj);
+                    ReadPropertyValue(elementNode, ref obj);
                 }
                 else if (text == "RightIcon")
                 {
                     obj = mItem.RightIconInfo;
-                    ReadPropertyValue(ElementNode, ref obj);
+                    ReadPropertyValue(elementNode, ref obj);
                 }
                 else if (text == "ImageInfo")
                 {
                     obj = mItem.ImageInfo;
-                    ReadPropertyValue(ElementNode, ref obj);
+                    ReadPropertyValue(elementNode, ref obj);
                 }
                 else if (text == "SubMenu")
                 {
-                    ReadSubMenu(ElementNode, mItem.SubMenuSettings);
+                    ReadSubMenu(elementNode, mItem.SubMenuSettings);
                 }
                 else if (text == "Items")
                 {
                     MenuBase proxy = mItem;
-                    ReadItems(ElementNode, ref proxy);
+                    ReadItems(elementNode, ref proxy);
                 }
             }
-            item.Items.Add(mItem);
+            parent.Items.Add(mItem);
         }
 
-        static void ReadItems(XmlElement itemsNode, ref MenuBase item)
+        static void ReadItems(XmlElement itemsNode, ref MenuBase parent)
         {
-            foreach (XmlElement ElementNode in itemsNode.ChildNodes)
+            foreach (XmlElement elementNode in itemsNode.ChildNodes)
             {
-                string text = ElementNode.Name;
+                string text = elementNode.Name;
                 if (text == "Item")
                 {
-                    ReadItem(ElementNode, item);
+                    ReadItem(elementNode, parent);
                 }
             }
         }
 
-        static void ReadSubMenu(XmlElement subMenuNode, SubMenuSettings item)
+        static void ReadSubMenu(XmlElement subMenuNode, SubMenuSettings settings)
         {
 
-            object subMenuProxy = item; ReadPropertyValue(subMenuNode, ref subMenuProxy);
-            foreach (XmlElement ElementNode in subMenuNode.ChildNodes)
+            object subMenuProxy = settings; ReadPropertyValue(subMenuNode, ref subMenuProxy);
+            foreach (XmlElement elementNode in subMenuNode.ChildNodes)
             {
-                if (ElementNode.Name == "Toggle")
-                { subMenuProxy = item.ToggleSetting; ReadPropertyValue(ElementNode, ref subMenuProxy); }
+                if (elementNode.Name == "Toggle")
+                { subMenuProxy = settings.ToggleSetting; ReadPropertyValue(elementNode, ref subMenuProxy); }
                 
             }
         }
@@ -401,17 +398,17 @@ namespace solroRio.WebMenu
             try
             {
                 PropertyDescriptor pd;
-                XmlAttribute item; 
+                XmlAttribute attribute; 
                 PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(value);
                 for (int i = 0; i < elementNode.Attributes.Count; i++)
                 {
-                    item = elementNode.Attributes[i];
-                    if (item.Value != null)
+                    attribute = elementNode.Attributes[i];
+                    if (attribute.Value != null)
                     {
-                        pd = pdc[item.Name];
+                        pd = pdc[attribute.Name];
                         if (pd != null)
                         {
-                            pd.SetValue(value, pd.Converter.ConvertFromString(null, System.Globalization.CultureInfo.CurrentCulture, item.Value));
+                            pd.SetValue(value, pd.Converter.ConvertFromString(null, System.Globalization.CultureInfo.CurrentCulture, attribute.Value));
                         }
                     }
                 }          
