@@ -13,9 +13,9 @@ namespace solroRio.WebMenu
     {
         PrefixedStateBag _fields;
 
-        internal ImageInfo(string property, StateBag viewState)
+        internal ImageInfo(string prefix, StateBag viewState)
         {
-            _fields = new PrefixedStateBag(property, viewState);
+            _fields = new PrefixedStateBag(prefix, viewState);
         }
 
         [

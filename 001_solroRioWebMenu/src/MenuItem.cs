@@ -17,7 +17,7 @@ namespace solroRio.WebMenu
 
     public class MenuItem : MenuBase, IStateManager
     {
-        ImageInfo iLinkIcon;
+        ImageInfo iLeftIcon;
         ImageInfo iRightIcon;
         ImageInfo iImage;
         Padding _textPad;
@@ -43,7 +43,7 @@ namespace solroRio.WebMenu
         private void InitProperty()
         {
             subMenuSettings = new SubMenuSettings("wm2", ViewState);
-            iLinkIcon = new ImageInfo("wm3", ViewState);
+            iLeftIcon = new ImageInfo("wm3", ViewState);
             iRightIcon = new ImageInfo("wm4", ViewState);
             iImage = new ImageInfo("wm5", ViewState);
             _textPad = new Padding("wm6", ViewState);
@@ -451,7 +451,7 @@ namespace solroRio.WebMenu
          ]
         public ImageInfo LeftIconInfo
         {
-            get { return iLinkIcon; }
+            get { return iLeftIcon; }
         }
 
 
@@ -528,11 +528,11 @@ namespace solroRio.WebMenu
         object IStateManager.SaveViewState()
         {
             object state = base.SaveViewState();
-            object arr3 = ( (IStateManager)Items).SaveViewState();
+            object itemsState = ( (IStateManager)Items).SaveViewState();
 
             object[] ret = new object[2];
             ret[0] = state; 
-            ret[1] = arr3;
+            ret[1] = itemsState;
 
             return ret;
         }
@@ -552,7 +552,7 @@ namespace solroRio.WebMenu
         
         #endregion
 
-        #region methots
+        #region methods
 
         string attributeValue(string property)
         {

@@ -87,7 +87,7 @@ namespace solroRio.WebMenu
 				
 				//since we already call the TrackViewState of the item we just
 				//need to setall the properties in the Viewstate to Dirty
-				((MenuItem)value).MarkViewStateDirty();
+				value.MarkViewStateDirty();
 			}
 
 		}
@@ -131,13 +131,13 @@ namespace solroRio.WebMenu
 				{
 					item = this[i];
 					((IStateManager)item).TrackViewState();
-                    ((MenuItem)item).MarkViewStateDirty();
+                    item.MarkViewStateDirty();
 				}
 
                 //we need to set reset items to true becasue there is a difference between
                 //collection with sub items and without
 
-                ((MenuBase) _parent).ResetItems=true;
+                _parent.ResetItems=true;
 
 			}
 		}
@@ -211,7 +211,7 @@ namespace solroRio.WebMenu
 			object[] saved = (object[])savedState;
 			
 			//Clear the List if ResetItems=true
-			if(((MenuBase)_parent).ResetItems)
+			if(_parent.ResetItems)
 			{
 				List.Clear();
 				i=0;

@@ -12,12 +12,12 @@ namespace solroRio.WebMenu
         PrefixedStateBag _fields;
 
         /// <summary>
-        /// property is the key prefix that keeps these four entries apart from other helpers in the
+        /// prefix is the key prefix that keeps these four entries apart from other helpers in the
         /// same StateBag.
         /// </summary>
-        internal Padding(string property, StateBag viewState)
+        internal Padding(string prefix, StateBag viewState)
         {
-            _fields = new PrefixedStateBag(property, viewState);
+            _fields = new PrefixedStateBag(prefix, viewState);
         }
 
         [

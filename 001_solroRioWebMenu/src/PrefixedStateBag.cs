@@ -3,16 +3,16 @@ using System.Web.UI;
 namespace solroRio.WebMenu
 {
     /// <summary>
-    /// Prefixes every key with _index, so several settings objects can share one StateBag. With
+    /// Prefixes every key with _prefix, so several settings objects can share one StateBag. With
     /// prefix "1", Height is stored as "1Height".
     /// </summary>
     internal class PrefixedStateBag
     {
         private StateBag _bag;
-        private string _index;
-        internal PrefixedStateBag(string index, StateBag bag)
+        private string _prefix;
+        internal PrefixedStateBag(string prefix, StateBag bag)
         {
-            _index = index;
+            _prefix = prefix;
             _bag = bag;
         }
 
@@ -20,11 +20,11 @@ namespace solroRio.WebMenu
         {
             get
             {
-                return _bag[_index + key];
+                return _bag[_prefix + key];
             }
             set
             {
-                _bag[_index + key] = value;
+                _bag[_prefix + key] = value;
             }
         }
     }

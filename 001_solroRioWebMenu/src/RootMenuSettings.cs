@@ -12,7 +12,7 @@ namespace solroRio.WebMenu
         /// <summary>
         /// Constructor 
         /// </summary>
-        internal RootMenuSettings(string index, StateBag bag) : base(index, bag)
+        internal RootMenuSettings(string prefix, StateBag bag) : base(prefix, bag)
         {
         }
     }

@@ -19,12 +19,12 @@ namespace solroRio.WebMenu
         /// <summary>
         /// Constructor 
         /// </summary>
-        internal SubMenuSettings(string index, StateBag bag)
+        internal SubMenuSettings(string prefix, StateBag bag)
         {
-            _setting = new PrefixedStateBag(index, bag);
+            _setting = new PrefixedStateBag(prefix, bag);
             // The ToggleSetting prefix adds "0". Setting keys here start with a letter, so its
             // keys cannot collide with these; for example "10Height" and "1Height" stay apart.
-            _toggleSetting = new ToggleSetting(index + "0", bag);
+            _toggleSetting = new ToggleSetting(prefix + "0", bag);
         }
 
         /// <summary>
