@@ -25,9 +25,9 @@ namespace solroRio.WebMenu.Design
             IDesignerHost host = (IDesignerHost)context.GetService(typeof(IDesignerHost));
             IComponent component = (IComponent)context.Instance;
 
-            MenuDesigner de = (MenuDesigner)host.GetDesigner(component);
+            MenuDesigner designer = (MenuDesigner)host.GetDesigner(component);
             // The bool from the dialog becomes the edited value.
-            return de.ShowEditor();
+            return designer.ShowEditor();
         }
 
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)

@@ -53,8 +53,8 @@ namespace solroRio.WebMenu.Design
 
 				try
 				{
-					WebMenuDesigner Fm = new WebMenuDesigner(webMenu);
-					if(Fm.ShowDialog(owner)==DialogResult.OK)
+					WebMenuDesigner dialog = new WebMenuDesigner(webMenu);
+					if(dialog.ShowDialog(owner)==DialogResult.OK)
 						retVal=true;
 					return retVal;
 				}

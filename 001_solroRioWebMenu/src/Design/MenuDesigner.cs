@@ -36,7 +36,7 @@ namespace solroRio.WebMenu.Design
                 // The collection is created once and reused on later calls.
                 if(verbs == null)
                 {
-                    verbs = new DesignerVerbCollection(new DesignerVerb[] {new DesignerVerb("Build Menu...", new EventHandler(XDoIt))});
+                    verbs = new DesignerVerbCollection(new DesignerVerb[] {new DesignerVerb("Build Menu...", new EventHandler(OnBuildMenu))});
                 }
                 return verbs;
             } 
@@ -111,10 +111,10 @@ namespace solroRio.WebMenu.Design
         /// <summary>
         /// Handler for the verb. The dialog result is ignored.
         /// </summary>
-        void XDoIt(object sender, EventArgs e) 
+        void OnBuildMenu(object sender, EventArgs e) 
         {
-			MenuComponentEditor Fl = new MenuComponentEditor();
-            Fl.EditComponent(this.Component);
+			MenuComponentEditor editor = new MenuComponentEditor();
+            editor.EditComponent(this.Component);
         }
 
 		/// <summary>
@@ -122,8 +122,8 @@ namespace solroRio.WebMenu.Design
 		/// </summary>
 		internal bool ShowEditor()
 		{
-				MenuComponentEditor Fl = new MenuComponentEditor();
-				return Fl.EditComponent(this.Component);
+				MenuComponentEditor editor = new MenuComponentEditor();
+				return editor.EditComponent(this.Component);
 		}
     }
 }

@@ -105,7 +105,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonAddMenu
 			//
-			this.buttonAddMenu.Image = (System.Drawing.Image)(resources.GetObject("µ37.Image"));
+			this.buttonAddMenu.Image = (System.Drawing.Image)(resources.GetObject("buttonAddMenu.Image"));
 			this.buttonAddMenu.Location = new System.Drawing.Point(8, 8);
 			this.buttonAddMenu.Name = "buttonAddMenu";
 			this.buttonAddMenu.Size = new System.Drawing.Size(32, 32);
@@ -114,7 +114,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonAddSubmenu
 			//
-			this.buttonAddSubmenu.Image = (System.Drawing.Image)(resources.GetObject("µ38.Image"));
+			this.buttonAddSubmenu.Image = (System.Drawing.Image)(resources.GetObject("buttonAddSubmenu.Image"));
 			this.buttonAddSubmenu.Location = new System.Drawing.Point(49, 8);
 			this.buttonAddSubmenu.Name = "buttonAddSubmenu";
 			this.buttonAddSubmenu.Size = new System.Drawing.Size(32, 32);
@@ -123,7 +123,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonRemoveMenu
 			//
-			this.buttonRemoveMenu.Image = (System.Drawing.Image)(resources.GetObject("µ39.Image"));
+			this.buttonRemoveMenu.Image = (System.Drawing.Image)(resources.GetObject("buttonRemoveMenu.Image"));
 			this.buttonRemoveMenu.Location = new System.Drawing.Point(90, 8);
 			this.buttonRemoveMenu.Name = "buttonRemoveMenu";
 			this.buttonRemoveMenu.Size = new System.Drawing.Size(32, 32);
@@ -166,7 +166,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonMoveUp
 			//
-			this.buttonMoveUp.Image = (System.Drawing.Image)(resources.GetObject("µ42.Image"));
+			this.buttonMoveUp.Image = (System.Drawing.Image)(resources.GetObject("buttonMoveUp.Image"));
 			this.buttonMoveUp.Location = new System.Drawing.Point(131, 8);
 			this.buttonMoveUp.Name = "buttonMoveUp";
 			this.buttonMoveUp.Size = new System.Drawing.Size(32, 32);
@@ -175,7 +175,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonMoveDown
 			//
-			this.buttonMoveDown.Image = (System.Drawing.Image)(resources.GetObject("µ43.Image"));
+			this.buttonMoveDown.Image = (System.Drawing.Image)(resources.GetObject("buttonMoveDown.Image"));
 			this.buttonMoveDown.Location = new System.Drawing.Point(172, 8);
 			this.buttonMoveDown.Name = "buttonMoveDown";
 			this.buttonMoveDown.Size = new System.Drawing.Size(32, 32);
@@ -184,7 +184,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonMoveLeft
 			//
-			this.buttonMoveLeft.Image = (System.Drawing.Image)(resources.GetObject("µ44.Image"));
+			this.buttonMoveLeft.Image = (System.Drawing.Image)(resources.GetObject("buttonMoveLeft.Image"));
 			this.buttonMoveLeft.Location = new System.Drawing.Point(213, 8);
 			this.buttonMoveLeft.Name = "buttonMoveLeft";
 			this.buttonMoveLeft.Size = new System.Drawing.Size(32, 32);
@@ -193,7 +193,7 @@ namespace solroRio.WebMenu.Design
 			//
 			// buttonMoveRight
 			//
-			this.buttonMoveRight.Image = (System.Drawing.Image)(resources.GetObject("µ45.Image"));
+			this.buttonMoveRight.Image = (System.Drawing.Image)(resources.GetObject("buttonMoveRight.Image"));
 			this.buttonMoveRight.Location = new System.Drawing.Point(254, 8);
 			this.buttonMoveRight.Name = "buttonMoveRight";
 			this.buttonMoveRight.Size = new System.Drawing.Size(32, 32);
@@ -289,7 +289,7 @@ namespace solroRio.WebMenu.Design
 				// and the item's own children go with it.
 				if( item.parentMenuBase != null )
 				{
-					((MenuItems)item.parentMenuBase.Items).Remove(item);
+					item.parentMenuBase.Items.Remove(item);
 				}//if
 				
 				node.Remove();
@@ -350,7 +350,7 @@ namespace solroRio.WebMenu.Design
 			parentNode.Tag = parentItem;
 
 			MenuItem menu;
-			MenuItems mItems = (MenuItems)parentItem.Items;
+			MenuItems mItems = parentItem.Items;
 			for(int i = 0; i < mItems.Count; i++)
 			{
 				menu = mItems[i];
@@ -485,7 +485,7 @@ namespace solroRio.WebMenu.Design
 				if( selectedItem.parentMenuBase == null )
 					return;
 
-				MenuItems selectedItems = (MenuItems)selectedItem.parentMenuBase.Items;
+				MenuItems selectedItems = selectedItem.parentMenuBase.Items;
 				int currentIndex = selectedItems.IndexOf(selectedItem);
 				// No bounds check is done here. The disabled Up and Down buttons are what keep
 				// newIndex within 0 to Count-1.
@@ -531,7 +531,7 @@ namespace solroRio.WebMenu.Design
 			if( selectedItem.parentMenuBase == null )
 				return;
 
-			selectedItems = (MenuItems)selectedItem.parentMenuBase.Items;
+			selectedItems = selectedItem.parentMenuBase.Items;
 			selectedNodes = (selectedNode.Parent != null ? selectedNode.Parent.Nodes : treeViewMenu.Nodes);
 				
 			if( selectedItems == null || selectedNodes == null )
@@ -546,7 +546,7 @@ namespace solroRio.WebMenu.Design
 					return;
 				// Move left nests the item as the last child of the preceding sibling in both the
 				// model and the tree.
-				destItems = ((MenuItem)selectedItems[ currentIndex - 1 ]).Items;	//items in the branch to move to
+				destItems = selectedItems[ currentIndex - 1 ].Items;	//items in the branch to move to
 				destNodes = selectedNode.PrevNode.Nodes;	//nodes in the branch to move to
 			}
 			else //this is a move right
@@ -560,7 +560,7 @@ namespace solroRio.WebMenu.Design
 				if( parent == null )
 					return;
 				
-				destItems = (MenuItems)parent.Items;	//items in the branch to move to
+				destItems = parent.Items;	//items in the branch to move to
 				destNodes = selectedNode.Parent != null ? (selectedNode.Parent.Parent != null ? selectedNode.Parent.Parent.Nodes : treeViewMenu.Nodes) : null;	//nodes in the branch to move to
 			}//if
 			
@@ -584,7 +584,7 @@ namespace solroRio.WebMenu.Design
 
 		#endregion
 
-		#region TemporaryHelper
+		#region Export
 		private void ButtonExportXml_Click(object sender, EventArgs e)
 		{
 			try 
