@@ -426,7 +426,7 @@ namespace solroRio.WebMenu
 				if (styleFilePath != null && styleFilePath.Length > 0)
 				{
 					string script2 = beginScript() +
-						"a62(" + scriptStr(styleFilePath) + ");" +
+						"wmLoadStyleSheet(" + scriptStr(styleFilePath) + ");" +
 						endScript();
 
 					this.Page.RegisterClientScriptBlock(styleFilePath, script2);
@@ -719,7 +719,7 @@ namespace solroRio.WebMenu
 
 			if (!inDesignTime) {
 				if (subMenuSettings.IsContextMenu)
-					sbScript.Append("a268();");
+					sbScript.Append("wmContextMenu();");
 
 				if (PreloadImages) {
 					// <div id=???_IM ...
@@ -802,7 +802,7 @@ namespace solroRio.WebMenu
 				"<div id=\"", parentId, "_h2\" class=\"", sbSettings.cssClass,
 				"\" style=\"position:relative;", visible,
 				"overflow:hidden;top:0px;left:0px;width:", thisWidth.ToString(), 
-				isScroll ? ";height:"+thisHeight.ToString():"", ";\" onmouseover=\"a180(this,event)\" onmouseout=\"a187(this,event)\">"};
+				isScroll ? ";height:"+thisHeight.ToString():"", ";\" onmouseover=\"wmPanelOver(this,event)\" onmouseout=\"wmPanelOut(this,event)\">"};
 			sbHTML.Append(string.Concat(arr));
 
 			// <div ...
@@ -848,7 +848,7 @@ namespace solroRio.WebMenu
 					isHorizontal ? "<td>" : ("<tr><td>"),
 					"<table id=\"", itemId, "\" title=\"", HttpUtility.HtmlAttributeEncode(item.ToolTip), "\" cellpadding=\"0\" cellspacing=\"0\" style=\"padding-left:0px;padding-right:0px;\" class=\"",
 					item.IsSeparator ? "break" : (item.Enabled ? getDefault(item.DefaultStyle, item.SelectedStyle, item.Selected) : item.DisabledStyle),
-					item.Enabled && !item.IsSeparator ? "\" onmouseover=\"a193(this,event)\" onmouseout=\"a194(this,event)\" onmousedown=\"a236(this,event)\" onmouseup=\"a238(this,event)\">" : "\" >" ,
+					item.Enabled && !item.IsSeparator ? "\" onmouseover=\"wmItemOver(this,event)\" onmouseout=\"wmItemOut(this,event)\" onmousedown=\"wmItemDown(this,event)\" onmouseup=\"wmItemUp(this,event)\">" : "\" >" ,
 					"<tr", hd, wd, " >"
 				};
 				sbHTML.Append(string.Concat(arr));
@@ -891,12 +891,12 @@ namespace solroRio.WebMenu
 			// scroller start.
 			if (setScroll) {
 				arr = new string[] {
-					"<div id=\"", parentId, "_s1\" class=\"scroll\" style=\"position: absolute; display:none; left: 0px; top: 0px; width:", thisWidth.ToString(), ";\" onmouseover=\"a228(this,event,0)\" onmouseout=\"a229(this,event,0)\" onmousedown=\"a230(this,event,0)\" ><img src=\"", ResolveResourceUrl("images/scroll_up.gif"), "\"></img></div>"
+					"<div id=\"", parentId, "_s1\" class=\"scroll\" style=\"position: absolute; display:none; left: 0px; top: 0px; width:", thisWidth.ToString(), ";\" onmouseover=\"wmScrollOver(this,event,0)\" onmouseout=\"wmScrollOut(this,event,0)\" onmousedown=\"wmScrollDown(this,event,0)\" ><img src=\"", ResolveResourceUrl("images/scroll_up.gif"), "\"></img></div>"
 				};
 				sbHTML.Append(string.Concat(arr));
 
 				arr = new string[] {
-					"<div id=\"", parentId, "_s2\" class=\"scroll\" style=\"position: absolute; display:none; left: 0px; top: 0px; width:", thisWidth.ToString(), ";\" onmouseover=\"a228(this,event,1)\" onmouseout=\"a229(this,event,1)\" onmousedown=\"a230(this,event,1)\" ><img src=\"", ResolveResourceUrl("images/scroll_down.gif"), "\"></img></div>"
+					"<div id=\"", parentId, "_s2\" class=\"scroll\" style=\"position: absolute; display:none; left: 0px; top: 0px; width:", thisWidth.ToString(), ";\" onmouseover=\"wmScrollOver(this,event,1)\" onmouseout=\"wmScrollOut(this,event,1)\" onmousedown=\"wmScrollDown(this,event,1)\" ><img src=\"", ResolveResourceUrl("images/scroll_down.gif"), "\"></img></div>"
 				};
 				sbHTML.Append(string.Concat(arr));
 			}
@@ -1012,7 +1012,7 @@ namespace solroRio.WebMenu
 		private string constructorScript()
 		{
 			var arr = new string[] {
-				"a66(", scriptStr(menuId), ",", scriptStr(clientPath), ",", 
+				"wmAddMenu(", scriptStr(menuId), ",", scriptStr(clientPath), ",", 
 				CloseDelay.ToString(), ",", ScrollStep.ToString(), ",",
 				toStringBool(RightToLeft), ",",
 				toStringBool(AutoPostBack), ",", toStringBool(Overlay) ,");"};
@@ -1041,7 +1041,7 @@ namespace solroRio.WebMenu
 				toStringBool(submenu.OnClickClose),
 				toStringBool(submenu.IsContextMenu)
 				};
-			return "a76(" + string.Join(",", arr) + ");"; 
+			return "wmAddPanel(" + string.Join(",", arr) + ");"; 
 		}
 
 		/// <summary>
@@ -1074,7 +1074,7 @@ namespace solroRio.WebMenu
 				rightImages,
 				toNavigation(item.NavigateUrl, item.Target)
 			};
-			return "a108(" + string.Join(",", arr) + ");";
+			return "wmAddItem(" + string.Join(",", arr) + ");";
 		}
 
 		/// <summary>
@@ -1092,7 +1092,7 @@ namespace solroRio.WebMenu
 				images += ")";
 			}
 			string[] arr = new string[] {
-				"a274(", scriptStr(menuId), ",", images, ");"};
+				"wmPreload(", scriptStr(menuId), ",", images, ");"};
 			return string.Concat(arr);
 		}
 		#region [sundry converter]

@@ -24,14 +24,14 @@ test('AddRemoveDisable keeps added, removed and disabled items across postbacks'
 	page = await post(page, {});
 	const items = texts(page.html);
 	assert.deepStrictEqual(items.slice(3), ['Apple', 'Banana', 'New Apple', 'Damson', 'Elder', 'Fig', 'Grape']);
-	assert.match(page.html, /a108\('WebMenu1\|2\|0','WebMenu1\|2\|','','',0,new Array\(0,1,/);
+	assert.match(page.html, /wmAddItem\('WebMenu1\|2\|0','WebMenu1\|2\|','','',0,new Array\(0,1,/);
 	assert.match(page.html, /<table id="WebMenu1\|2\|0"[^>]*class="ItemDisabled"/);
 });
 
 test('LoadFromXml renders the items of MenuLayout.xml', async () => {
 	const page = await open('LoadFromXml.aspx');
 	assert.deepStrictEqual(texts(page.html), ['Home', 'Demos', 'About', 'Server Event', 'Run-Time Creation', 'More', 'Item Flow', 'Animation', 'Version 1.2']);
-	assert.match(page.html, /a76\('WebMenu1','WebMenu1',1,/);
+	assert.match(page.html, /wmAddPanel\('WebMenu1','WebMenu1',1,/);
 	assert.deepStrictEqual(texts((await post(page, {})).html), texts(page.html));
 });
 
@@ -47,19 +47,19 @@ test('Animation applies a duration and refuses a non-number', async () => {
 	const page = await open('Animation.aspx');
 	const form = { cbApply: 'Apply', ddlAniType: 'None', ddlAniTimeScale: 'QuadDecelerate' };
 	const applied = await post(page, { ...form, tbxAniDuration: '250' });
-	assert.match(applied.html, /a76\('WebMenu1\|0\|','WebMenu1',0,0,0,0,0,250,4,/);
-	assert.match(applied.html, /a76\('WebMenu1\|0\|0\|','WebMenu1',0,0,0,0,0,250,4,/);
+	assert.match(applied.html, /wmAddPanel\('WebMenu1\|0\|','WebMenu1',0,0,0,0,0,250,4,/);
+	assert.match(applied.html, /wmAddPanel\('WebMenu1\|0\|0\|','WebMenu1',0,0,0,0,0,250,4,/);
 	const refused = await post(page, { ...form, tbxAniDuration: 'soon' });
 	assert.strictEqual(refused.status, 200);
-	assert.match(refused.html, /a76\('WebMenu1\|0\|','WebMenu1',0,0,0,1,0,600,0,/);
+	assert.match(refused.html, /wmAddPanel\('WebMenu1\|0\|','WebMenu1',0,0,0,1,0,600,0,/);
 });
 
 test('ExpandDirection, ItemFlow and SubMenuLocation change the rendered menu', async () => {
 	const direction = await post(await open('ExpandDirection.aspx'), { __EVENTTARGET: 'rbExpandDirection$3', rbExpandDirection: 'LeftToRight' });
-	assert.match(direction.html, /a76\('WebMenu1\|0\|','WebMenu1',0,0,0,1,3,/);
+	assert.match(direction.html, /wmAddPanel\('WebMenu1\|0\|','WebMenu1',0,0,0,1,3,/);
 	const location = await post(await open('SubMenuLocation.aspx'), { __EVENTTARGET: 'rbLocation$3', rbLocation: 'Up' });
-	assert.match(location.html, /a76\('WebMenu1\|0\|','WebMenu1',0,0,3,1,2,/);
+	assert.match(location.html, /wmAddPanel\('WebMenu1\|0\|','WebMenu1',0,0,3,1,2,/);
 	const flow = await post(await open('ItemFlow.aspx'), { __EVENTTARGET: 'rblItemFlow$1', rblItemFlow: 'Horizontal' });
-	assert.match(flow.html, /a76\('WebMenu1','WebMenu1',1,/);
+	assert.match(flow.html, /wmAddPanel\('WebMenu1','WebMenu1',1,/);
 	assert.match(flow.html, /<table id="WebMenu1" cellpadding="0" cellspacing="2px"><tr><td>/);
 });

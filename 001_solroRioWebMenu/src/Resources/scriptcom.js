@@ -1,7 +1,8 @@
 // WebMenu client script. The server renders each menu as HTML and then calls, in order:
-// a66 (the menu), a76 (each panel), a108 (each item), a268 (context menu), a274 (preload).
-// The HTML calls the handlers a180/a187 (panel), a193/a194/a236/a238 (item) and
-// a228/a229/a230 (scroll buttons). Ids hold "|", so elements are looked up by id only.
+// wmAddMenu (the menu), wmAddPanel (each panel), wmAddItem (each item), wmContextMenu (context
+// menu), wmPreload (preload). The HTML calls the handlers wmPanelOver/wmPanelOut (panel),
+// wmItemOver/wmItemOut/wmItemDown/wmItemUp (item) and wmScrollOver/wmScrollOut/wmScrollDown
+// (scroll buttons). Ids hold "|", so elements are looked up by id only.
 var wmMenus = {}, wmPanels = {}, wmItems = {}, wmLastMenu = null;
 var wmStyles = [["Item", "ItemFocus", "ItemClick", "ItemDisabled"],
 	["SelectedItem", "SelectedItemFocus", "SelectedItemClick", "ItemDisabled"]];
@@ -27,7 +28,7 @@ function wmCall(item, index) {
 }
 
 // loads the style sheet at url
-function a62(url) {
+function wmLoadStyleSheet(url) {
 	var link = document.createElement("link");
 	link.rel = "stylesheet";
 	link.type = "text/css";
@@ -36,7 +37,7 @@ function a62(url) {
 }
 
 // the menu
-function a66(menuId, clientPath, closeDelay, scrollStep, rtl, autoPostBack, overlay) {
+function wmAddMenu(menuId, clientPath, closeDelay, scrollStep, rtl, autoPostBack, overlay) {
 	var menu = wmLastMenu = wmMenus[menuId] = {
 		id: menuId, clientPath: clientPath, closeDelay: closeDelay, scrollStep: scrollStep,
 		rtl: rtl == 1, autoPostBack: autoPostBack == 1, overlay: overlay == 1, panels: [], timer: null
@@ -53,7 +54,7 @@ function a66(menuId, clientPath, closeDelay, scrollStep, rtl, autoPostBack, over
 }
 
 // one menu panel; the root's id is the menu's, a child's is its item's id plus "|"
-function a76(submenuId, menuId, itemFlow, showScrollBar, location, aniType, aniDirection, aniDuration,
+function wmAddPanel(submenuId, menuId, itemFlow, showScrollBar, location, aniType, aniDirection, aniDuration,
 	aniTimeScale, state, toggleType, toggleImages, cssClass, onClickClose, isContextMenu) {
 	var menu = wmMenus[menuId], h2 = wmEl(submenuId + "_h2");
 	var panel = wmPanels[submenuId] = {
@@ -69,13 +70,13 @@ function a76(submenuId, menuId, itemFlow, showScrollBar, location, aniType, aniD
 }
 
 // one item
-function a108(itemId, submenuId, childSubmenuId, value, postBack, flags, events, styles, images, images2, navigation) {
+function wmAddItem(itemId, submenuId, childSubmenuId, value, postBack, flags, events, styles, images, rightImages, navigation) {
 	var panel = wmPanels[submenuId], el = wmEl(itemId);
 	var item = wmItems[itemId] = {
 		id: itemId, panel: panel, child: childSubmenuId, postBack: postBack == 1,
 		checked: flags ? flags[0] == 1 : false, disabled: flags ? flags[1] == 1 : false,
 		selected: flags ? flags[2] == 1 : false, events: events, styles: styles,
-		images: images, images2: images2, navigation: navigation, el: el
+		images: images, rightImages: rightImages, navigation: navigation, el: el
 	};
 	panel.items.push(item);
 	var cells = el.rows[0].cells;
@@ -84,7 +85,7 @@ function a108(itemId, submenuId, childSubmenuId, value, postBack, flags, events,
 }
 
 // the menu built last is a context menu: its root shows at the mouse on the page's context-menu event
-function a268() {
+function wmContextMenu() {
 	var menu = wmLastMenu, root = wmPanels[menu.id];
 	document.oncontextmenu = function (e) {
 		e = e || window.event;
@@ -103,13 +104,13 @@ function a268() {
 }
 
 // preloads the urls and the items' state images
-function a274(menuId, urls) {
+function wmPreload(menuId, urls) {
 	var menu = wmMenus[menuId], box = wmEl(menuId + "_IM"), all = (urls || []).slice(0);
 	for (var i = 0; i < menu.panels.length; i++) {
 		var panel = menu.panels[i];
 		all = all.concat(panel.toggleImages || []);
 		for (var j = 0; j < panel.items.length; j++)
-			all = all.concat(panel.items[j].images || [], panel.items[j].images2 || []);
+			all = all.concat(panel.items[j].images || [], panel.items[j].rightImages || []);
 	}
 	for (var k = 0; k < all.length; k++) {
 		if (!all[k])
@@ -121,12 +122,12 @@ function a274(menuId, urls) {
 }
 
 // the panel: mouse in keeps the menu open, mouse out closes its submenus after closeDelay
-function a180(el, e) {
+function wmPanelOver(el, e) {
 	var menu = wmPanels[el.id.slice(0, -3)].menu;
 	clearTimeout(menu.timer);
 }
 
-function a187(el, e) {
+function wmPanelOut(el, e) {
 	var menu = wmPanels[el.id.slice(0, -3)].menu;
 	e = e || window.event;
 	if (wmInMenu(menu, e.relatedTarget || e.toElement))
@@ -136,7 +137,7 @@ function a187(el, e) {
 }
 
 // the item: mouse over and out
-function a193(el, e) {
+function wmItemOver(el, e) {
 	var item = wmItems[el.id], panel = item.panel;
 	e = e || window.event;
 	if (wmFrom(el, e.relatedTarget || e.fromElement))
@@ -149,7 +150,7 @@ function a193(el, e) {
 	wmCall(item, 3);
 }
 
-function a194(el, e) {
+function wmItemOut(el, e) {
 	var item = wmItems[el.id];
 	e = e || window.event;
 	if (wmFrom(el, e.relatedTarget || e.toElement))
@@ -159,11 +160,11 @@ function a194(el, e) {
 }
 
 // the item: mouse down and up, the click
-function a236(el, e) {
+function wmItemDown(el, e) {
 	wmPaint(wmItems[el.id], 2);
 }
 
-function a238(el, e) {
+function wmItemUp(el, e) {
 	var item = wmItems[el.id], panel = item.panel, menu = panel.menu;
 	if (item.disabled || wmCall(item, 1) === false)
 		return;
@@ -194,16 +195,16 @@ function a238(el, e) {
 }
 
 // the scroll buttons: dir 0 up, 1 down; hover scrolls, a pressed button scrolls faster
-function a228(el, e, dir) {
+function wmScrollOver(el, e, dir) {
 	var panel = wmPanels[el.id.slice(0, -3)];
 	wmScroll(panel, dir, panel.menu.scrollStep);
 }
 
-function a229(el, e, dir) {
+function wmScrollOut(el, e, dir) {
 	clearInterval(wmPanels[el.id.slice(0, -3)].scrolling);
 }
 
-function a230(el, e, dir) {
+function wmScrollDown(el, e, dir) {
 	var panel = wmPanels[el.id.slice(0, -3)];
 	wmScroll(panel, dir, panel.menu.scrollStep * 4);
 	document.onmouseup = function () {
@@ -242,8 +243,8 @@ function wmPaint(item, state) {
 		wmImage(item, item.leftImage, item.panel.toggleImages[item.disabled ? 2 : on ? 0 : 1]);
 	else if (item.images)
 		wmImage(item, item.leftImage, item.images[state] || item.images[0]);
-	if (item.images2)
-		wmImage(item, item.rightImage, item.images2[state] || item.images2[0]);
+	if (item.rightImages)
+		wmImage(item, item.rightImage, item.rightImages[state] || item.rightImages[0]);
 }
 
 function wmImage(item, img, url) {
