@@ -24,63 +24,63 @@ namespace solroRio.WebMenu
         /// </summary>
         internal static string GetProjectFullPath(IServiceProvider provider)
         {
-            string projectName = string.Empty;
+            string fullPath = string.Empty;
             try
             {
                 // A null provider, which happens outside a design host, gives an empty string.
                 if (provider == null)
-                    return projectName;
+                    return fullPath;
 
                 //We will need to get reference to the current Page or UserControl
-                Type type = Type.GetTypeFromCLSID(_vsProjectDesignerIdClsid, false);
+                Type type = Type.GetTypeFromCLSID(_dteGuid, false);
                 if (type == null)
-                    return projectName;
+                    return fullPath;
 
                 object o = provider.GetService(type);
                 if (o == null)
-                    return projectName;
+                    return fullPath;
 
                 //We have the reference to designer, which exposes
                 //single property called ActiveDocument
                 //we will need to get document name using this property
                 object objDocument = type.InvokeMember("ActiveDocument", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, o, new object[] { });
                 if (objDocument == null)
-                    return projectName;
+                    return fullPath;
 
                 //the active document exposes a very crucial property at this point
                 //its the ProjectItem, which inturn exposes the ContainingProject property
                 //at this prompt we get a reference to current project
                 object objItem = objDocument.GetType().InvokeMember("ProjectItem", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, objDocument, new object[] { });
                 if (objItem == null)
-                    return projectName;
+                    return fullPath;
 
                 object objProject = objItem.GetType().InvokeMember("ContainingProject", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, objItem, new object[] { });
                 if (objProject == null)
-                    return projectName;
+                    return fullPath;
 
                 //from the ContainingProject we can retrieve other project info.
                 //we should be able to get path of project
                 //first we must get the Properties property, which is a collection
                 object objProperties = objProject.GetType().InvokeMember("Properties", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, objProject, new object[] { });
                 if (objProperties == null)
-                    return projectName;
+                    return fullPath;
 
                 //finally we are able to get the FullPath property
                 object objItemProp = objProperties.GetType().InvokeMember("Item", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, objProperties, new object[] { "FullPath" });
 
                 if (objItemProp == null)
-                    return projectName;
+                    return fullPath;
 
                 //since the property returns a variant, we must retrieve its
                 //actual value, using the Value constant
                 object val = objItemProp.GetType().InvokeMember("Value", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, objItemProp, new object[] { });
                 if (val != null)
-                    projectName = val.ToString();
+                    fullPath = val.ToString();
             }
             catch
             {
             }
-            return projectName;
+            return fullPath;
         }
 
         /// <summary>
@@ -113,6 +113,6 @@ namespace solroRio.WebMenu
             }
         }
 
-        private static System.Guid _vsProjectDesignerIdClsid = new System.Guid(78062356, 13033, 18658, (byte)155, (byte)135, (byte)166, (byte)54, (byte)3, (byte)69, (byte)79, (byte)62);
+        private static System.Guid _dteGuid = new System.Guid(78062356, 13033, 18658, 155, 135, 166, 54, 3, 69, 79, 62);
 	}
 }
