@@ -66,8 +66,7 @@ namespace WebMenuDemo
 			sb.Append("<table style=\"width:100%;\"><tr><td style='font-size: 12px; font-family: Verdana, Arial, Helvetica, sans-serif;'>");
 			for (int i = paths.Count-1;i>=0;i--)
 			{
-				string paths2String = "<span style='color: #009933'><b>" + ((MenuItem)paths[i]).Text + ((i!=0)?"</b>&nbsp;>&nbsp;</span>":"</b></span>");
-				sb.Append(paths2String);
+				sb.Append("<span style='color: #009933'><b>" + ((MenuItem)paths[i]).Text + ((i!=0)?"</b>&nbsp;>&nbsp;</span>":"</b></span>"));
 			}
 			sb.Append("</td></tr></table>");
 
