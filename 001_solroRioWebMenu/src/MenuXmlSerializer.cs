@@ -97,34 +97,27 @@ namespace solroRio.WebMenu
         /// </summary>
         static bool WriteXML(ref XmlTextWriter xmlWrt, ref WebMenu menu)
         {
-            try
-            {
-                xmlWrt.Formatting = Formatting.Indented;
-                xmlWrt.Indentation = 2;
-                xmlWrt.WriteStartDocument();
-                xmlWrt.WriteComment("WebMenu.NET");
+            xmlWrt.Formatting = Formatting.Indented;
+            xmlWrt.Indentation = 2;
+            xmlWrt.WriteStartDocument();
+            xmlWrt.WriteComment("WebMenu.NET");
 
-                xmlWrt.WriteStartElement("WebMenu");
-                xmlWrt.WriteAttributeString("Version", "1.2.0.0");
+            xmlWrt.WriteStartElement("WebMenu");
+            xmlWrt.WriteAttributeString("Version", "1.2.0.0");
 
-                object obj = menu;
-                // isSub=false leaves Root open, so SubMenu and Items become its children.
-                // WriteEndDocument closes it together with WebMenu.
-                WriteProperty(ref xmlWrt, ref obj, "Root", false);
+            object obj = menu;
+            // isSub=false leaves Root open, so SubMenu and Items become its children.
+            // WriteEndDocument closes it together with WebMenu.
+            WriteProperty(ref xmlWrt, ref obj, "Root", false);
 
-                obj = menu.SubMenuSettings;
-                WriteProperty(ref xmlWrt, ref obj, "SubMenu", true);
-                MenuItems items = menu.Items; WriteItems(ref xmlWrt, ref items);
+            obj = menu.SubMenuSettings;
+            WriteProperty(ref xmlWrt, ref obj, "SubMenu", true);
+            MenuItems items = menu.Items; WriteItems(ref xmlWrt, ref items);
 
-                xmlWrt.WriteEndElement();
-                xmlWrt.WriteEndDocument();
-                xmlWrt.Flush();
-                return true;
-            }
-            catch (Exception ex)
-            {
-                throw new Exception(ex.Message, ex);
-            }
+            xmlWrt.WriteEndElement();
+            xmlWrt.WriteEndDocument();
+            xmlWrt.Flush();
+            return true;
         }
 
         /// <summary>
